@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace ProGrids
+{
+	/// <summary>
+	/// The numeric values may be stored, so keep existing numbers when adding units.
+	/// </summary>
+	public enum SnapUnit
+	{
+		Meter = 0,
+		Centimeter = 1,
+		Millimeter = 2,
+		Inch = 3,
+		Foot = 4,
+		Yard = 5,
+		Parsec = 6
+	}
+}
