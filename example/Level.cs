@@ -53,6 +53,7 @@ public static class Level
 		ball.AddComponent<Rigidbody2D>();
 		ball.AddComponent<Collider2D>();
 		ball.AddComponent<tk2dSprite>();
+		if (levelNum > 20) Make("Crown").AddComponent<Crown>().gameObject.AddComponent<Collider2D>();
 		Make("Ground", 14, -0.5f).AddComponent<BoxCollider2D>().size = new Vector2(32, 1);
 		Contactable("Checkpoint1", 0, 0).AddComponent<Checkpoint>().gameObject.Child<tk2dSprite>("CheckpointFlag");
 		Contactable("Checkpoint2", 9, 0).AddComponent<Checkpoint>().gameObject.Child<tk2dSprite>("CheckpointFlag");

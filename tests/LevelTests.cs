@@ -117,7 +117,7 @@ public class LevelTests : Play
 	[Fact]
 	public void FromLevelTwentyOneTheBallStartsWithTheCrown()
 	{
-		Engine.AddScene("Level21", () => { Level.Build(21); Add<Crown>("Crown").gameObject.AddComponent<Collider2D>(); });
+		Engine.AddScene("Level21", () => Level.Build(21));
 		GameObject ball = StartLevel("Level21");
 		Transform crown = GameObject.Find("Crown").transform;
 		Assert.Same(ball.transform, crown.parent);
