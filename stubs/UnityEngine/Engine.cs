@@ -68,7 +68,7 @@ namespace UnityEngine
 			for (int i = 0; i < frames; i++)
 			{
 				frame++;
-				foreach (MonoBehaviour m in Behaviours(false).Where(m => !m.started))
+				foreach (MonoBehaviour m in Behaviours().Where(m => !m.started))
 				{
 					m.started = true;
 					Call(m, "Start", null);
@@ -94,14 +94,15 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Active() { return objects.Where(g => g.activeInHierarchy).ToList(); }
 
-		static IEnumerable<MonoBehaviour> Behaviours(bool enabledOnly)
+		/// <summary>The enabled behaviours of active objects.</summary>
+		static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			return Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled || !enabledOnly).ToList();
+			return Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled).ToList();
 		}
 
 		static void Send(string message)
 		{
-			foreach (MonoBehaviour m in Behaviours(true))
+			foreach (MonoBehaviour m in Behaviours())
 				if (m) Call(m, message, null);
 		}
 
