@@ -13,7 +13,7 @@ namespace DG.Tweening
 
 	public enum Ease { Linear, OutQuad, InOutQuad, OutElastic }
 
-	public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+	public enum LogBehaviour { ErrorsOnly }
 
 	public static class DOTween
 	{

@@ -81,7 +81,7 @@ namespace UnityEngine
 				Send("LateUpdate");
 				foreach (Pending p in invokes.Where(p => p.due <= Time.time + 0.0001f).ToList())
 				{
-					if (p.repeat < 0) invokes.Remove(p);
+					if (!p.target || p.repeat < 0) invokes.Remove(p);
 					else p.due += p.repeat;
 					if (p.target) Call(p.target, p.method, null);
 				}
@@ -103,7 +103,7 @@ namespace UnityEngine
 		static void Send(string message)
 		{
 			foreach (MonoBehaviour m in Behaviours())
-				if (m) Call(m, message, null);
+				Call(m, message, null);
 		}
 
 		/// <summary>Runs a coroutine to its next yield; false once it has finished.</summary>
