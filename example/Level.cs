@@ -11,6 +11,9 @@ public static class Level
 	static readonly List<GameObject> contactables = new List<GameObject>();
 	static readonly HashSet<GameObject> touching = new HashSet<GameObject>();
 
+	/// <summary>The HUD's text meshes under TopMenuBar, as LevelController and Star look them up.</summary>
+	public static readonly string[] HudTexts = { "StarsTextMesh", "ScoreTextMesh", "LevelTextMesh" };
+
 	public static void Register()
 	{
 		Engine.AddScene("Level1", () => Build(1));
@@ -44,7 +47,7 @@ public static class Level
 		Sounds();
 		Make("MusicController").AddComponent<MusicController>().gameObject.AddComponent<AudioSource>();
 		GameObject bar = Make("TopMenuBar");
-		foreach (string text in new[] { "StarsTextMesh", "ScoreTextMesh", "LevelTextMesh" })
+		foreach (string text in HudTexts)
 			bar.Child<tk2dTextMesh>(text);
 		Make("SwapBasicButton").AddComponent<tk2dUIItem>().gameObject.Child<tk2dSprite>("ButtonGraphic");
 

@@ -54,7 +54,7 @@ static class Program
 		string hud = "";
 		GameObject bar = GameObject.Find("TopMenuBar");
 		if (bar != null)
-			foreach (string text in new[] { "StarsTextMesh", "ScoreTextMesh", "LevelTextMesh" })
+			foreach (string text in Level.HudTexts)
 				hud += bar.transform.Find(text).GetComponent<tk2dTextMesh>().text.PadRight(8);
 		GameObject sounds = GameObject.Find("SoundEffects");
 		AudioSource source = sounds == null ? null : sounds.GetComponent<AudioSource>();

@@ -29,7 +29,13 @@ namespace DG.Tweening
 
 		public static Tweener To(Action<float> setter, float startValue, float endValue, float duration)
 		{
-			return Add(new Tweener(() => new Vector3(startValue, 0, 0), v => setter(v.x), new Vector3(endValue, 0, 0), duration));
+			return To(() => startValue, setter, endValue, duration);
+		}
+
+		/// <summary>A float tween, carried in x of the Vector3 tween.</summary>
+		internal static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
+		{
+			return To(() => new Vector3(getter(), 0, 0), v => setter(v.x), new Vector3(endValue, 0, 0), duration);
 		}
 
 		public static Sequence Sequence() { return Add(new Sequence()); }
@@ -55,7 +61,7 @@ namespace DG.Tweening
 				bool done;
 				try
 				{
-					done = t.target is null ? t.Tick(deltaTime) : !t.target || t.Tick(deltaTime);
+					done = (!(t.target is null) && !t.target) || t.Tick(deltaTime);
 				}
 				catch (Exception)
 				{
@@ -195,14 +201,18 @@ namespace DG.Tweening
 	{
 		static Tweener On(Transform target, Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration)
 		{
-			Tweener t = DOTween.To(getter, setter, end, duration);
-			t.target = target;
-			return t;
+			return Targeting(target, DOTween.To(getter, setter, end, duration));
 		}
 
 		static Tweener Axis(Transform target, Func<float> getter, Action<float> setter, float end, float duration)
 		{
-			return On(target, () => new Vector3(getter(), 0, 0), v => setter(v.x), new Vector3(end, 0, 0), duration);
+			return Targeting(target, DOTween.To(getter, setter, end, duration));
+		}
+
+		static Tweener Targeting(Transform target, Tweener t)
+		{
+			t.target = target;
+			return t;
 		}
 
 		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
