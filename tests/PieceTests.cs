@@ -163,12 +163,12 @@ public class PieceTests : Play
 		ball.transform.position = new Vector2(2, 0);
 		Engine.Step(60);
 		Assert.Equal("swapFlagsClip", Sound);
-		Near(-2.26f, fake.position.x);
-		Near(0.18f, checkpoint.position.x);
+		Assert.Equal(-2.26f, fake.position.x, 0.001f);
+		Assert.Equal(0.18f, checkpoint.position.x, 0.001f);
 		ball.transform.position = Vector2.zero;
 		Engine.Step(60);
-		Near(0.18f, fake.position.x);
-		Near(-2.26f, checkpoint.position.x);
+		Assert.Equal(0.18f, fake.position.x, 0.001f);
+		Assert.Equal(-2.26f, checkpoint.position.x, 0.001f);
 	}
 
 	[Fact]

@@ -107,8 +107,9 @@ namespace DG.Tweening
 		{
 			elapsed += deltaTime;
 			if (elapsed < delay) return false;
-			Goto(Math.Min(elapsed - delay, Full));
-			if (elapsed - delay < Full - 0.0001f) return false;
+			bool completed = elapsed - delay >= Full - 0.0001f;
+			Goto(completed ? Full : elapsed - delay);
+			if (!completed) return false;
 			onComplete?.Invoke();
 			return true;
 		}
