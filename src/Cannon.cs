@@ -38,22 +38,15 @@ public class Cannon : MonoBehaviour {
         float fireSpeed = Random.Range(8f, 10f);
         fireForce *= fireSpeed;
         tempBall.GetComponent<Rigidbody2D>().velocity = fireForce;
-        // Re-armed after each shot, so a fresh contact can start another repeating invoke
-        // alongside the running one.
-        okToFire = true;
     }
 
     /// <summary>
-    /// Stopping also requires the torch to still be held and lit; otherwise the repeat keeps going.
+    /// The repeat stops whenever the ball leaves, even after the torch has gone out.
     /// </summary>
     void OnCollisionExit2D(Collision2D coll)    {
         if (coll.gameObject.tag == "RedBall") {
-            if (GameObject.Find("Torch").GetComponent<Torch>().isHeld) {
-                if (GameObject.Find("Torch").GetComponent<Torch>().isLit) {
-                    okToFire = true;
-                    CancelInvoke("FireCannon");
-                }
-            }
+            okToFire = true;
+            CancelInvoke("FireCannon");
         }
     }
 

@@ -107,6 +107,7 @@ public class PieceTests : Play
 		Make("BallStart", 0, 0.5f).transform.parent = cannon.transform;
 		cannon.cannonBall = Engine.Prefab("CannonBall");
 		cannon.cannonBall.AddComponent<CannonBall>();
+		cannon.cannonBall.tag = "CannonBall";
 		cannon.cannonBall.AddComponent<Rigidbody2D>();
 		Engine.Step();
 		Touch(torch.gameObject, ball);
@@ -127,13 +128,16 @@ public class PieceTests : Play
 		Assert.False(brick);
 		Engine.Step(100);
 		shot = GameObject.Find("CannonBall(Clone)");
+		Collide(cannon.gameObject, ball);
+		Engine.Step();
+		Assert.Single(GameObject.FindGameObjectsWithTag("CannonBall"));
+
+		Touch(torch.gameObject, Add<Collider2D>("Water", 0, 0, "Water").gameObject);
+		Assert.False(torch.isLit || fire.isPlaying);
 		Collide(cannon.gameObject, ball, "OnCollisionExit2D");
 		Engine.Step(200);
 		Assert.False(shot);
 		Assert.Null(GameObject.Find("CannonBall(Clone)"));
-
-		Touch(torch.gameObject, Add<Collider2D>("Water", 0, 0, "Water").gameObject);
-		Assert.False(torch.isLit || fire.isPlaying);
 		Collide(cannon.gameObject, ball);
 		Engine.Step();
 		Assert.Null(GameObject.Find("CannonBall(Clone)"));
