@@ -98,8 +98,10 @@ public class Flag : MonoBehaviour {
 		Debug.Log("sessionFailedToStartEvent: " + param);
 		
 		// Each Kiip outcome (failed session, failed moment, finished moment) must schedule a scene
-		// change, otherwise the player stays stuck on a completed level.
-		Invoke("NextLevel", 2f);
+		// change, otherwise the player stays stuck on a completed level; a session that fails
+		// while the level is still being played changes nothing.
+		if (winFlag)
+			Invoke("NextLevel", 2f);
 		
 	}
 	
@@ -243,8 +245,8 @@ public class Flag : MonoBehaviour {
 			{
 				if (GameObject.Find ("LevelController").GetComponent<LevelController>().currentLevelNum==25)
 				{	
-					// if Android then use kiip
-					if (Application.platform==RuntimePlatform.Android)
+					// if Android then use kiip, on kPerc percent of the rolls
+					if (Application.platform==RuntimePlatform.Android && baseProb<=kPercInt)
 					{
 						// The "winning" moment fires only when level 25 is finished with all 25
 						// levels marked done.
@@ -259,14 +261,14 @@ public class Flag : MonoBehaviour {
 					}
 					else
 					{
-						// Off Android, finishing level 25 goes straight back to the menu with no
-						// delay.
+						// Off Android, or when the roll misses, finishing level 25 goes straight
+						// back to the menu with no delay.
 						UnityEngine.SceneManagement.SceneManager.LoadScene("Main");
 					}
 				}
 				else
 				{
-					if (Application.platform==RuntimePlatform.Android)
+					if (Application.platform==RuntimePlatform.Android && baseProb<=kPercInt)
 					{
 						Kiip.saveMoment("level"+GameObject.Find ("LevelController").GetComponent<LevelController>().currentLevelNum);
 					}

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -25,6 +26,7 @@ public class FlagTests : Play
 		LevelController.starsDestroyed.Add("Star1");
 		Touch(GameObject.Find("Flag"), ball);
 		Assert.Equal("starsNeededClip", Sound);
+		((Action<string>)typeof(Kiip).GetField("sessionFailedToStartEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))("no network");
 		Engine.Step(51);
 		GameObject bubble = GameObject.Find("StarsNeededBubble(Clone)");
 		Assert.Equal("(19.20, 0.80, 0.00)", bubble.transform.position.ToString());
@@ -32,6 +34,7 @@ public class FlagTests : Play
 		Assert.Equal(1, bubble.GetComponent<tk2dSprite>().color.a);
 		Engine.Step(250);
 		Assert.False(bubble);
+		Assert.Equal("Level1", SceneName);
 		Assert.False(LevelControl.levelCompleted);
 	}
 
@@ -70,8 +73,8 @@ public class FlagTests : Play
 	}
 
 	[Theory]
-	[InlineData("", 1, "level1")]
-	[InlineData("", 25, "winning")]
+	[InlineData("100", 1, "level1")]
+	[InlineData("100", 25, "winning")]
 	[InlineData("not a number", 1, null)]
 	public void OnAndroidTheKiipMomentLeadsOnUnlessTheDownloadedShareIsNoNumber(string download, int levelNum, string moment)
 	{
@@ -96,7 +99,7 @@ public class FlagTests : Play
 				Engine.Step();
 				Thread.Sleep(10);
 			}
-			Assert.True(log.ToString().Contains("KP =" + (download == "" ? "50" : download)), log.ToString());
+			Assert.True(log.ToString().Contains("KP =" + download), log.ToString());
 			Application.platform = RuntimePlatform.Android;
 			Touch(GameObject.Find("Flag"), ball);
 			Assert.Equal(moment == null ? new string[0] : new[] { moment }, moments);
