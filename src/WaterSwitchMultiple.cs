@@ -179,6 +179,7 @@ public class WaterSwitchMultiple : MonoBehaviour {
 	{
 		if(faucet1) {
 			faucet1.GetComponent<ParticleSystem>().Stop();
+			GameObject.Find ("SoundEffects").GetComponent<SoundEffects>().StopSound();
 		}
 		if(faucet3) {
 			faucet3.GetComponent<ParticleSystem>().Stop();			
