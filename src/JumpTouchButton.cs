@@ -41,7 +41,7 @@ public class JumpTouchButton : MonoBehaviour {
 			{
 				// Screen positions are converted through the button camera because the collider
 				// bounds are in that camera's world space.
-				Vector2 mouseCoord = (Vector2)uiCam.ScreenToWorldPoint(Input.mousePosition);
+				Vector2 mouseCoord = uiCam.ScreenToWorldPoint(Input.mousePosition);
 				if (mouseCoord.x>collider.bounds.min.x)
 				{
 					if (mouseCoord.x<collider.bounds.max.x)
@@ -65,7 +65,7 @@ public class JumpTouchButton : MonoBehaviour {
 				// counts, so multi-touch with another button works.
 				if (Input.GetTouch (i).phase == TouchPhase.Began || Input.GetTouch (i).phase == TouchPhase.Stationary || Input.GetTouch (i).phase == TouchPhase.Moved)
 				{
-					Vector2 touchPosition = (Vector2)uiCam.ScreenToWorldPoint(Input.GetTouch(i).position);
+					Vector2 touchPosition = uiCam.ScreenToWorldPoint(Input.GetTouch(i).position);
 					{
 						if (touchPosition.x>collider.bounds.min.x)
 						{

@@ -36,7 +36,7 @@ public class LeftTouchButton : MonoBehaviour {
 		{
 			if (Input.GetMouseButton (0))
 			{
-				Vector2 mouseCoord = (Vector2)uiCam.ScreenToWorldPoint(Input.mousePosition);
+				Vector2 mouseCoord = uiCam.ScreenToWorldPoint(Input.mousePosition);
 				// Bounds are read live each step; minX, maxX and maxY from Start are not used.
 				if (mouseCoord.x>collider.bounds.min.x)
 				{
@@ -59,7 +59,7 @@ public class LeftTouchButton : MonoBehaviour {
 			{
 				if (Input.GetTouch (i).phase == TouchPhase.Began || Input.GetTouch (i).phase == TouchPhase.Stationary || Input.GetTouch (i).phase == TouchPhase.Moved)
 				{
-					Vector2 touchPosition = (Vector2)uiCam.ScreenToWorldPoint(Input.GetTouch(i).position);
+					Vector2 touchPosition = uiCam.ScreenToWorldPoint(Input.GetTouch(i).position);
 					{
 						if (touchPosition.x>collider.bounds.min.x)
 						{
