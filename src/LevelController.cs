@@ -71,7 +71,7 @@ public class LevelController : MonoBehaviour {
 			}
 		}
 
-		GameObject.Find("TopMenuBar").transform.Find("StarsTextMesh").gameObject.GetComponent<tk2dTextMesh>().text = starsDestroyed.Count.ToString() + "/" + GetComponent<LevelController>().numStarsNeeded.ToString();
+		GameObject.Find("TopMenuBar").transform.Find("StarsTextMesh").gameObject.GetComponent<tk2dTextMesh>().text = starsDestroyed.Count.ToString() + "/" + numStarsNeeded.ToString();
 		GameObject.Find("TopMenuBar").transform.Find("ScoreTextMesh").gameObject.GetComponent<tk2dTextMesh>().text = score.ToString();
 		GameObject.Find("TopMenuBar").transform.Find("LevelTextMesh").gameObject.GetComponent<tk2dTextMesh>().text = "Level " + currentLevelNum;
 
