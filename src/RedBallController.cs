@@ -96,7 +96,7 @@ public class RedBallController : MonoBehaviour {
 		if (levelController.currentLevelNum > 20) {
 			GameObject.Find ("Crown").transform.parent = gameObject.transform;
 			GameObject.Find ("Crown").transform.localRotation = Quaternion.identity;
-			GameObject.Find ("Crown").transform.localPosition = new Vector2 (0, -35f / 100f);
+			GameObject.Find ("Crown").transform.localPosition = new Vector2 (0, -0.35f);
 			GameObject.Find ("Crown").GetComponent<Collider2D>().enabled = false;
 		}
 			
@@ -256,10 +256,8 @@ public class RedBallController : MonoBehaviour {
 		}
 
 
-		float yP = transform.localPosition.y; // y position
-
 		// Falling below -7 counts as a death with its own flag.
-		if (yP < -7f) {
+		if (transform.localPosition.y < -7f) {
 			levelController.redBallDieScream = true;
 			died = true;
 		}
