@@ -25,9 +25,7 @@ public class SlidingDoor : MonoBehaviour {
 				   GameObject.Find ("Switch2").GetComponent<DoorLockSwitch> ().currentSwitch != 3 ||
 				   GameObject.Find ("Switch3").GetComponent<DoorLockSwitch> ().currentSwitch != 1) {
 			if (unlocked == true) {
-				if (unlocked) {
-					transform.DOLocalMoveX (-508 / 100f, 0.5f);
-				}
+				transform.DOLocalMoveX (-508 / 100f, 0.5f);
 				unlocked = false;
 			}
 				
