@@ -17,8 +17,8 @@ public class FadeInPlat : MonoBehaviour
 		if (doFade)	{
 			GetComponent<tk2dSprite>().color = fade;	// set the color to where we are at in the fade
 		    fade.a += fadeInc;		// increment the color's alpha
-			// The final color is written on the tick after fade.a reaches 1, so the last step
-			// shown is just under 1 and a.a stays below 1.
+			// The color is written before each step, so once fade.a passes 1 the fade stops and
+			// the sprite's alpha stays just under 1.
 			if (fade.a > 1)	{
 				fade.a = 1;		// don't let it go past 1
 				doFade = false;
